@@ -80,7 +80,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray())
 				Object.Destroy(go);
-			SetMouse(0, 0, false);
+			Input.held = Input.down = Input.up = false;
 		}
 
 		static MonoBehaviour[] Live()
