@@ -48,7 +48,7 @@ namespace UnityEngine
 			{
 				TextMesh t = GetComponent<TextMesh>();
 				float w = t != null ? (t.text ?? "").Length * t.characterSize : 1;
-				return new Bounds { center = transform.position, extents = new Vector3(w, t != null ? t.characterSize : 1, 1) * 0.5f };
+				return new Bounds { extents = new Vector3(w, t != null ? t.characterSize : 1, 1) * 0.5f };
 			}
 		}
 	}

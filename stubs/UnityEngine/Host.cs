@@ -221,7 +221,7 @@ namespace UnityEngine
 					if (near <= far)
 					{
 						best = near;
-						hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+						hitInfo = new RaycastHit { collider = c };
 					}
 				}
 			return hitInfo.collider != null;

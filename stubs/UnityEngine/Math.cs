@@ -45,8 +45,6 @@ namespace UnityEngine
 			float m = d.magnitude;
 			return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
 		}
-
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Quaternion
@@ -133,12 +131,10 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
 	}
 
 	public struct Bounds
 	{
-		public Vector3 center, extents;
+		public Vector3 extents;
 	}
 }
