@@ -44,13 +44,9 @@ namespace UnityEngine
 					routines.Remove(r);
 					Resume(r);
 				}
-			foreach (MonoBehaviour b in Live())
-				if (b.on)
-					Call(b, "LateUpdate");
+			Send("LateUpdate");
 			labels.Clear();
-			foreach (MonoBehaviour b in Live())
-				if (b.on)
-					Call(b, "OnGUI");
+			Send("OnGUI");
 			clicked = null;
 			Input.down = Input.up = false;
 		}
@@ -86,6 +82,13 @@ namespace UnityEngine
 		static MonoBehaviour[] Live()
 		{
 			return objects.ToArray().SelectMany(o => o.comps).OfType<MonoBehaviour>().ToArray();
+		}
+
+		static void Send(string message)
+		{
+			foreach (MonoBehaviour b in Live())
+				if (b.on)
+					Call(b, message);
 		}
 
 		internal static void Resume(Routine r)
