@@ -38,7 +38,9 @@ public class ContinuousRotationToEvent : SS.EventListener
 		if (!playingRotation) 
 		{
 			// E.g. with a gap of 90, stopping 50 degrees in carries on to 90, and stopping 30 in
-			// winds back to 0.
+			// winds back to 0. A zero gap has no multiple to settle on: it stays where it stopped.
+			if (rotationAngleGap == 0.0f)
+				return;
 			if (curGap >= Mathf.Abs(rotationAngleGap)*0.5f) 
 			{
 				Forward();

@@ -34,8 +34,8 @@ public class EventToFog : SS.EventListener {
 		RenderSettings.fogDensity = Mathf.MoveTowards( RenderSettings.fogDensity, 
 		                                              fogDensity, 
 		                                              Mathf.Abs(maxDeltaPerSec)*Time.deltaTime );
-		// Snap and stop once within 0.01.
-		if (Mathf.Abs(fogDensity-RenderSettings.fogDensity)<0.01f)
+		// Snap and stop once the density is reached, up to float rounding.
+		if (Mathf.Approximately(fogDensity, RenderSettings.fogDensity))
 		{
 			RenderSettings.fogDensity = fogDensity;
 			enabled = false;

@@ -56,6 +56,10 @@ public class InteractiveCamera : MonoBehaviour {
 
 		if (currUICam == this) {
 			currUICam = null;
+			// Another enabled camera takes over, as the first would have.
+			foreach (InteractiveCamera cam in uiCameras)
+				if (cam != this && cam.enabled && cam.gameObject.activeSelf && currUICam == null)
+					currUICam = cam;
 		}
 	}
 

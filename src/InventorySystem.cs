@@ -79,10 +79,12 @@ public static class InventorySystem {
 	private static void OnInventoryEnable (string eventID, Object origSrc, bool paramBool, string paramString,  ref System.Object paramRef, params object[] paramExtra)
 	{
 		int i=0;
-		// Items fill registered slots in dictionary order, which need not match pick order.
-		// Leftover slots are cleared below.
+		// Items fill registered slots in dictionary order, which need not match pick order; items
+		// past the last slot are not shown. Leftover slots are cleared below.
 		foreach (KeyValuePair<string, InventorySlot> pair in package) {
-			if (uiItems[i] != null) {
+			while (i < 10 && uiItems[i] == null)
+				++i;
+			if (i < 10) {
 				uiItems[i].SetTexture(pair.Value.uiTex, pair.Key);
 				++i;
 			}

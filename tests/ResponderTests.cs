@@ -137,6 +137,10 @@ public class ResponderTests : Scene
 		Assert.False(fade.enabled);
 		SS.EventManager.Broadcast("Clear", null);
 		Assert.Equal(0.01f, RenderSettings.fogDensity);
+		fade.fogDensity = 0;
+		SS.EventManager.Broadcast("Fog", null);
+		Frames(10);
+		Assert.Equal(0.005f, RenderSettings.fogDensity, 4);
 	}
 
 	[Fact]

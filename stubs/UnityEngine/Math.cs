@@ -96,6 +96,7 @@ namespace UnityEngine
 		public const float Deg2Rad = (float)Math.PI / 180, Rad2Deg = 180 / (float)Math.PI;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp01(float f) { return Math.Clamp(f, 0, 1); }
+		public static bool Approximately(float a, float b) { return Math.Abs(a - b) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8); }
 
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
