@@ -82,15 +82,15 @@ public static class InventorySystem {
 		// Items fill registered slots in dictionary order, which need not match pick order; items
 		// past the last slot are not shown. Leftover slots are cleared below.
 		foreach (KeyValuePair<string, InventorySlot> pair in package) {
-			while (i < 10 && uiItems[i] == null)
+			while (i < uiItems.Length && uiItems[i] == null)
 				++i;
-			if (i < 10) {
+			if (i < uiItems.Length) {
 				uiItems[i].SetTexture(pair.Value.uiTex, pair.Key);
 				++i;
 			}
 		}
 		
-		for (; i < 10; ++i) {
+		for (; i < uiItems.Length; ++i) {
 			if (uiItems[i] != null)
 				uiItems[i].SetTexture(null, string.Empty);
 		}
