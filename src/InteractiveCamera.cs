@@ -63,7 +63,7 @@ public class InteractiveCamera : MonoBehaviour {
 		}
 	}
 
-	public static System.Collections.ArrayList uiCameras = new System.Collections.ArrayList();
+	public static ArrayList uiCameras = new ArrayList();
 
 	/// <summary>
 	/// Ignored while already close up. Raycasting stays locked until the move reaches the target.

@@ -32,7 +32,7 @@ public class SplashImage : MonoBehaviour
 	void Update()
 	{
 		//gui设置贴图
-		if (nextLogo != null && guiTexture != null && nextLogo != null)
+		if (nextLogo != null && guiTexture != null)
 		{
 			guiTexture.texture = nextLogo;
 		//-------------------------------------------------------
